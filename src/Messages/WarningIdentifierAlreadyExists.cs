@@ -1,0 +1,24 @@
+using torneTec.SystemDesk.Core;
+
+namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Messages
+{
+  /// <summary>
+  /// Shown when a new test point name is already used by another test point.
+  /// </summary>
+  public class WarningIdentifierAlreadyExists : RawMessage
+  {
+    public WarningIdentifierAlreadyExists() : base(Severity.ClientMessage)
+    {
+      Initialize();
+    }
+
+    protected void Initialize()
+    {
+      ModuleName = "TestPointMappingEditor";
+      MainModuleNumber = 97;
+      SubModuleNumber = 600;
+      MessageCode = 1004;
+      DialogFormat = DialogFormat.None;
+    }
+  }
+}

@@ -1,0 +1,26 @@
+using torneTec.SystemDesk.Core;
+
+namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Messages
+{
+  /// <summary>
+  /// Warns that the RTE module configuration is missing. The configuration's text and a link are
+  /// passed as message parameters.
+  /// </summary>
+  public class WarningMissingRteModuleConfig : RawMessage
+  {
+    public WarningMissingRteModuleConfig( object ecuConfiguration, string linkInfo) : base(Severity.ClientMessage)
+    {
+      Initialize();
+      AddParameter(ecuConfiguration.ToString(), linkInfo);
+    }
+
+    protected void Initialize()
+    {
+      ModuleName = "TestPointMappingEditor";
+      MainModuleNumber = 97;
+      SubModuleNumber = 600;
+      MessageCode = 1002;
+      DialogFormat = DialogFormat.None;
+    }
+  }
+}
