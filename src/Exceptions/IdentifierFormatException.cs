@@ -7,7 +7,6 @@ using torneTec.SystemDesk.Entities.SoftwareSystems.DataTypes;
 using torneTec.SystemDesk.Entities.SoftwareSystems.InterfaceElements;
 using torneTec.SystemDesk.Entities.SoftwareSystems.InternalBehaviour.DataAccesses;
 using torneTec.SystemDesk.Entities.SoftwareSystems.InternalBehaviour;
-using torneTec.SystemDesk.Core.Messages;
 
 namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Exceptions
 {

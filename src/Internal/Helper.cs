@@ -9,7 +9,6 @@ using torneTec.SystemDesk.Entities.SoftwareSystems.InterfaceElements;
 using torneTec.SystemDesk.Entities.SoftwareSystems.InternalBehaviour;
 using torneTec.SystemDesk.Entities.SoftwareSystems.Types;
 using torneTec.SystemDesk.Libraries.EcuConfigurationServices.WrapperEntityImportExport;
-using torneTec.SystemDesk.Resourceservices;
 using System;
 using System.Collections.Generic;
 using torneTec.SystemDesk.Components.TestPointMappingEditor.Exceptions;

@@ -1,6 +1,5 @@
 using torneTec.SystemDesk.Components.TestPointMappingEditor.Internal;
 using torneTec.SystemDesk.Components.TestPointMappingEditor.Properties;
-using torneTec.SystemDesk.Resourceservices;
 using DevExpress.XtraEditors.Controls;
 using System;
 using System.ComponentModel;
@@ -8,7 +7,6 @@ using System.Windows.Forms;
 using torneTec.SystemDesk.DialogFoundation.DialogUtilities;
 using torneTec.SystemDesk.DialogFoundation.Controls;
 using torneTec.SystemDesk.Core;
-using torneTec.SystemDesk.Core.Messages;
 using System.IO;
 using torneTec.SystemDesk.DialogFoundation.DialogBase.Messages;
 

@@ -11,8 +11,6 @@ using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.DialogFoundation.ComplexControls;
 using torneTec.SystemDesk.DialogFoundation.DialogUtilities;
 using torneTec.SystemDesk.Entities.EcuConfigurations;
-using torneTec.SystemDesk.Utilities;
-using torneTec.SystemDesk.Utilities.EventHandlers;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid;
