@@ -56,13 +56,14 @@ namespace torneTec.SystemDesk.DialogFoundation.Controls
         }
     }
 
-    /// <summary>A drop-down list; SelectedValue is the selected item itself.</summary>
+    /// <summary>A drop-down list; SelectedValue is the selected item itself; a new selection raises TextChanged.</summary>
     public class DropDownControl : ComboBox
     {
         private readonly ToolTip toolTip = new ToolTip();
         private string toolTipText = string.Empty;
         private DropDownItems items;
         private bool readOnly;
+        private string lastText;
 
         public DropDownControl()
         {
@@ -86,6 +87,20 @@ namespace torneTec.SystemDesk.DialogFoundation.Controls
             set { SelectedItem = value; }
         }
 
+        /// <summary>The Text binding's NullValue entry reads as null, so choosing it writes null back.</summary>
+        public override string Text
+        {
+            get
+            {
+                Binding binding = DataBindings["Text"];
+                return binding != null && binding.FormattingEnabled && Equals(base.Text, binding.NullValue) ? null : base.Text;
+            }
+            set
+            {
+                base.Text = value;
+            }
+        }
+
         public bool ReadOnly
         {
             get { return readOnly; }
@@ -105,6 +120,21 @@ namespace torneTec.SystemDesk.DialogFoundation.Controls
         {
             get { return toolTip.ToolTipTitle; }
             set { toolTip.ToolTipTitle = value; }
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            lastText = Text;
+            base.OnTextChanged(e);
+        }
+
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            base.OnSelectedIndexChanged(e);
+            if (Text != lastText)
+            {
+                OnTextChanged(e);
+            }
         }
 
         protected override void Dispose(bool disposing)

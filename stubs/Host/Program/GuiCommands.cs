@@ -102,6 +102,7 @@ namespace torneTec.SystemDesk.Host
         }
 
         public IGuiCommands GuiCommands { get { return this; } }
+        public IDictionary<string, GuiCommand> Commands { get { return commands; } }
         public IContextMenuHelper ContextMenuHelper { get { return this; } }
         public IWindows Windows { get { return this; } }
 
