@@ -1,6 +1,7 @@
 // Stand-in for the host tool's dialog foundation: the small edit controls (written from how this project calls them).
 using System;
 using System.Collections;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
@@ -68,6 +69,15 @@ namespace torneTec.SystemDesk.DialogFoundation.Controls
         public DropDownControl()
         {
             base.DropDownStyle = ComboBoxStyle.DropDownList;
+            // Choosing the Text binding's NullValue entry writes null back.
+            DataBindings.CollectionChanged += (sender, e) =>
+            {
+                var binding = e.Element as Binding;
+                if (e.Action == CollectionChangeAction.Add && binding != null && binding.PropertyName == "Text")
+                {
+                    binding.Parse += (s, args) => args.Value = binding.FormattingEnabled && Equals(args.Value, binding.NullValue) ? null : args.Value;
+                }
+            };
         }
 
         public new DropDownItems Items
@@ -85,20 +95,6 @@ namespace torneTec.SystemDesk.DialogFoundation.Controls
         {
             get { return SelectedItem; }
             set { SelectedItem = value; }
-        }
-
-        /// <summary>The Text binding's NullValue entry reads as null, so choosing it writes null back.</summary>
-        public override string Text
-        {
-            get
-            {
-                Binding binding = DataBindings["Text"];
-                return binding != null && binding.FormattingEnabled && Equals(base.Text, binding.NullValue) ? null : base.Text;
-            }
-            set
-            {
-                base.Text = value;
-            }
         }
 
         public bool ReadOnly
@@ -176,9 +172,10 @@ namespace torneTec.SystemDesk.DialogFoundation.Controls
     /// </summary>
     public class TextButtonControl : UserControl
     {
+        private static readonly Font ButtonFont = new Font(DefaultFont.FontFamily, 7F);
         private readonly TextBox textBox = new TextBox { Name = "textBox", Dock = DockStyle.Fill };
-        private readonly Button buttonEllipsis = new Button { Name = "buttonEllipsis", Text = "...", Dock = DockStyle.Right, Width = 26 };
-        private readonly Button buttonDelete = new Button { Name = "buttonDelete", Text = "X", Dock = DockStyle.Right, Width = 22 };
+        private readonly Button buttonEllipsis = new Button { Name = "buttonEllipsis", Text = "...", Dock = DockStyle.Right, Width = 26, Padding = Padding.Empty, Font = ButtonFont };
+        private readonly Button buttonDelete = new Button { Name = "buttonDelete", Text = "X", Dock = DockStyle.Right, Width = 22, Padding = Padding.Empty, Font = ButtonFont };
         private readonly ToolTip toolTip = new ToolTip();
         private string buttonCaption = string.Empty;
         private string toolTipText = string.Empty;
