@@ -485,7 +485,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
                 return;
             }
 
-            MapTestPointInModule(testPointWrapper);
+            MapTestPointInModule(testPointWrapper, index);
 
             // update values
             TestPointWrappers.Insert(index, testPointWrapper);
@@ -494,12 +494,12 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
             entitiesWrapper.ExportModule();
         }
 
-        private void MapTestPointInModule(ITestPointWrapper testPointWrapper)
+        private void MapTestPointInModule(ITestPointWrapper testPointWrapper, int index = -1)
         {
             testPointWrapper.TestServiceWrapper = this;
             string qnameTestPoint = ((ContainerBase)testPointWrapper.TestPoint).GetQualifiedName(false);
             // No duplicate check: mapping the same point twice adds its qualified name twice.
-            RteTestService.RteInterventionPointRef.Add(qnameTestPoint);
+            RteTestService.RteInterventionPointRef.Insert(index < 0 ? RteTestService.RteInterventionPointRef.Count : index, qnameTestPoint);
         }
 
         public bool UnmapTestPoint(ITestPointWrapper testPointWrapper)
