@@ -177,7 +177,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool AllowColumnMRUFilterList { get; set; }
         public bool AllowFilterEditor { get; set; }
         public bool AllowMRUFilterList { get; set; }
-        public bool EnableColumnMenu { get; set; }
+        /// <summary>The column header menu with the column chooser (on unless a view turns it off).</summary>
+        public bool EnableColumnMenu { get; set; } = true;
         public bool EnableFooterMenu { get; set; }
         public bool EnableGroupPanelMenu { get; set; }
     }

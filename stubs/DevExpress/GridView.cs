@@ -682,6 +682,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 GridControl.FocusedView = this;
             }
+            if (e.Button == MouseButtons.Right && hit.HitTest == GridHitTest.Column && OptionsMenu.EnableColumnMenu)
+            {
+                ShowColumnMenu(e.Location);
+            }
             if (e.Button != MouseButtons.Left || !hit.InRow)
             {
                 return;
@@ -736,6 +740,26 @@ namespace DevExpress.XtraGrid.Views.Grid
                         editor.PerformClick(button);
                     }
                 }
+            }
+        }
+
+        /// <summary>The column header menu: the column chooser shows a hidden column again.</summary>
+        private void ShowColumnMenu(Point location)
+        {
+            var menu = new ContextMenuStrip();
+            foreach (GridColumn column in Columns.Where(c => !c.Visible))
+            {
+                GridColumn hidden = column;
+                menu.Items.Add("Show " + hidden.Caption, null, (sender, args) =>
+                {
+                    hidden.VisibleIndex = Columns.Max(c => c.VisibleIndex) + 1;
+                    hidden.Visible = true;
+                    GridControl.Invalidate();
+                });
+            }
+            if (menu.Items.Count > 0)
+            {
+                menu.Show(GridControl, location);
             }
         }
 
