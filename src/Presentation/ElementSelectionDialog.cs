@@ -379,7 +379,8 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation
                     if (childNode != null && childNode.Tag is TreeNodeTag)
                     {
                         var treeNodeTag = (TreeNodeTag)childNode.Tag;
-                        if (treeNodeTag.Element is TestPointTreeElement)
+                        // Pre-checked points exist already and are not added a second time.
+                        if (treeNodeTag.Element is TestPointTreeElement && !IsPreviouslyCreatedInterventionPoint(previousElements, treeNodeTag.Element))
                         {
                             list.Add(((TestPointTreeElement)treeNodeTag.Element).PreTestPoint);
                         }
