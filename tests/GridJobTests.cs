@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -65,7 +66,8 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
         {
             TestPointMappingEntitiesWrapper wrapper = editor.EntitiesWrapper;
             List<ITestPointWrapper> incompatible;
-            wrapper.MapTestPointsToTestService(points.Select(p => PointNamed(editor, p)), wrapper.AddTestService(name), out incompatible);
+            ITestServiceWrapper service = wrapper.AddTestService(name);
+            Assert.True(points.Length == 0 || wrapper.MapTestPointsToTestService(points.Select(p => PointNamed(editor, p)), service, out incompatible));
             Refresh(editor);
         }
 
@@ -162,13 +164,13 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
             using (var host = new EditorHost())
             {
                 var editor = OpenWithPoints(host);
-                AddService(editor, "S1", "WriteRaw", "OnChanged");
-                AddService(editor, "S2", "ReadRaw");
+                AddService(editor, "S1", "ReadRaw", "OnChanged");
+                AddService(editor, "S2", "WriteRaw");
 
                 // All points, grouped by SWC ("-": Display, Sensor), then element ("-": Port In, Filtered, Raw).
                 GridView all = View(editor, "gridViewAllTestPoints");
-                Assert.Equal(new[] { "-", "-", "OnChanged", "OnChanged_Status", "-", "-", "UpdateFilteredR", "UpdateFilteredW", "-", "WriteRaw", "ReadRaw" }, Rows(all));
-                Assert.Equal("S1", all.GetRowCellValue(Handle(all, "WriteRaw"), all.Columns.Single(c => c.FieldName == "TestServiceName")));
+                Assert.Equal(new[] { "-", "-", "OnChanged", "OnChanged_Status", "-", "-", "UpdateFilteredR", "UpdateFilteredW", "-", "ReadRaw", "WriteRaw" }, Rows(all));
+                Assert.Equal("S1", all.GetRowCellValue(Handle(all, "ReadRaw"), all.Columns.Single(c => c.FieldName == "TestServiceName")));
 
                 Assert.Equal(new[] { "OnChanged_Status", "UpdateFilteredR", "UpdateFilteredW" }, Rows(View(editor, "gridViewUnmappedTestPoints")).OrderBy(n => n));
 
@@ -177,21 +179,21 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
                 Assert.Equal(new[] { "S1", "S2" }, Rows(services));
                 services.ExpandMasterRow(Handle(services, "S1"));
                 var detail = (GridView)services.GetDetailView(Handle(services, "S1"), 0);
-                Assert.Equal(new[] { "WriteRaw", "OnChanged" }, Rows(detail));
+                Assert.Equal(new[] { "ReadRaw", "OnChanged" }, Rows(detail));
 
                 // The "Mapped to" tab shows the points of the service the user clicked.
                 GridView mapped = View(editor, "gridViewMappedTestPoints");
                 Click(services, "S2");
-                Assert.Equal(new[] { "ReadRaw" }, Rows(mapped));
+                Assert.Equal(new[] { "WriteRaw" }, Rows(mapped));
                 Click(services, "S1");
-                Assert.Equal(new[] { "WriteRaw", "OnChanged" }, Rows(mapped));
+                Assert.Equal(new[] { "ReadRaw", "OnChanged" }, Rows(mapped));
 
                 // Tool tips on point names: the element the point watches.
-                string tooltip = PointNamed(editor, "WriteRaw").Tooltip;
-                Assert.EndsWith("/WriteRaw", tooltip);
-                all.GridControl.PerformMouseMove(MouseButtons.None, At(all, "WriteRaw"));
+                string tooltip = PointNamed(editor, "ReadRaw").Tooltip;
+                Assert.EndsWith("/ReadRaw", tooltip);
+                all.GridControl.PerformMouseMove(MouseButtons.None, At(all, "ReadRaw"));
                 Assert.Equal(tooltip, all.GridControl.ToolTipController.ActiveObjectInfo.Text);
-                services.GridControl.PerformMouseMove(MouseButtons.None, At(detail, "WriteRaw"));
+                services.GridControl.PerformMouseMove(MouseButtons.None, At(detail, "ReadRaw"));
                 Assert.Equal(tooltip, services.GridControl.ToolTipController.ActiveObjectInfo.Text);
                 services.GridControl.PerformMouseMove(MouseButtons.None, At(services, "S2"));
                 Assert.Null(services.GridControl.ToolTipController.ActiveObjectInfo);
@@ -267,14 +269,14 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
                 GridView all = View(editor, "gridViewAllTestPoints");
                 GridView services = View(editor, "gridViewTestServices");
 
-                Drag(all, "WriteRaw", services.GridControl, At(services, "S1"));
-                Select(all, "UpdateFilteredR", "UpdateFilteredW");
                 Drag(all, "UpdateFilteredR", services.GridControl, At(services, "S1"));
+                Select(all, "OnChanged", "OnChanged_Status");
+                Drag(all, "OnChanged", services.GridControl, At(services, "S1"));
                 var detail = (GridView)services.GetDetailView(Handle(services, "S1"), 0);
-                Assert.Equal(new[] { "WriteRaw", "UpdateFilteredR", "UpdateFilteredW" }, Rows(detail));
+                Assert.Equal(new[] { "UpdateFilteredR", "OnChanged", "OnChanged_Status" }, Rows(detail));
 
-                Drag(all, "ReadRaw", services.GridControl, At(detail, "UpdateFilteredR"));
-                Assert.Equal(new[] { "WriteRaw", "ReadRaw", "UpdateFilteredR", "UpdateFilteredW" }, Service(editor, "S1").TestPointWrappers.Select(p => p.Name));
+                Drag(all, "ReadRaw", services.GridControl, At(detail, "OnChanged"));
+                Assert.Equal(new[] { "UpdateFilteredR", "ReadRaw", "OnChanged", "OnChanged_Status" }, Service(editor, "S1").TestPointWrappers.Select(p => p.Name));
                 Assert.Equal(4, Service(editor, "S1").RteTestService.RteInterventionPointRef.Count);
                 Assert.EndsWith("/ReadRaw", Service(editor, "S1").RteTestService.RteInterventionPointRef[1]);
                 Assert.Empty(host.Displayed);
@@ -290,29 +292,42 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
                 GridView all = View(editor, "gridViewAllTestPoints");
                 GridControl servicesGrid = View(editor, "gridViewTestServices").GridControl;
 
-                Select(all, "WriteRaw", "ReadRaw");
-                Drag(all, "WriteRaw", servicesGrid, new Point(40, servicesGrid.ClientSize.Height - 10));
+                Func<string[], List<string>> dropOnEmptySpace = names =>
+                {
+                    Select(all, names);
+                    Drag(all, names[0], servicesGrid, new Point(40, servicesGrid.ClientSize.Height - 10));
+                    return Menu(host, editor, SelectedPoints(editor).ConvertAll(p => p.TestPoint));
+                };
+                Func<string, ITestServiceWrapper> mapToNew = command =>
+                {
+                    host.Run(command);
+                    return editor.EntitiesWrapper.TestServiceWrappers.Last();
+                };
+                string[] write = { "MapToNewDataAccessPointWriteGuiCommand", "MapToNewRteServicePortWriteGuiCommand", "MapToNewUnspecifiedInterventionGuiCommand" };
+                string[] read = { "MapToNewDataAccessPointReadGuiCommand", "MapToNewRteServicePortReadGuiCommand", "MapToNewUnspecifiedInterventionGuiCommand" };
+
+                // A mix of inputs and outputs is offered only the unspecified service.
+                Assert.Equal(new[] { "MapToNewUnspecifiedInterventionGuiCommand" }, dropOnEmptySpace(new[] { "ReadRaw", "WriteRaw" }));
                 Assert.Empty(editor.EntitiesWrapper.TestServiceWrappers);
                 Assert.True(EditorHost.Field<bool>(editor, "autoRefreshForPropertyChanges"), "the drop built no context menu");
-                List<IRteInterventionPoint> dropped = SelectedPoints(editor).ConvertAll(p => p.TestPoint);
-                Assert.Equal(new[] { "MapToNewDataAccessPointReadGuiCommand", "MapToNewRteServicePortReadGuiCommand", "MapToNewUnspecifiedInterventionGuiCommand" },
-                    Menu(host, editor, dropped));
 
-                host.Run("MapToNewRteServicePortReadGuiCommand");
-                ITestServiceWrapper created = editor.EntitiesWrapper.TestServiceWrappers.Single();
+                // Write accesses are outputs: the write variants with the output types.
+                Assert.Equal(write, dropOnEmptySpace(new[] { "WriteRaw" }));
+                ITestServiceWrapper created = mapToNew(write[0]);
                 Assert.Equal(Resources.TestServiceDefaultName, created.Name);
-                Assert.Equal("PassThrough", created.ServiceInputType);
-                Assert.Equal(new[] { "WriteRaw", "ReadRaw" }, created.TestPointWrappers.Select(p => p.Name));
+                Assert.Equal("UseExternalGetter", created.ServiceOutputType);
+                Assert.Equal(new[] { "WriteRaw" }, created.TestPointWrappers.Select(p => p.Name));
                 Assert.Equal(new[] { created.Name }, Rows(View(editor, "gridViewTestServices")));
+                Assert.Equal(write, dropOnEmptySpace(new[] { "UpdateFilteredW" }));
+                Assert.Equal("PassThrough", mapToNew(write[1]).ServiceOutputType);
 
-                // Outputs are offered the write variants, a mix of inputs and outputs only the unspecified one.
-                PointNamed(editor, "UpdateFilteredR").TestPointKind = "Input";
-                PointNamed(editor, "UpdateFilteredW").TestPointKind = "Output";
-                var output = new List<IRteInterventionPoint> { PointNamed(editor, "UpdateFilteredW").TestPoint };
-                Assert.Equal(new[] { "MapToNewDataAccessPointWriteGuiCommand", "MapToNewRteServicePortWriteGuiCommand", "MapToNewUnspecifiedInterventionGuiCommand" },
-                    Menu(host, editor, output));
-                output.Add(PointNamed(editor, "UpdateFilteredR").TestPoint);
-                Assert.Equal(new[] { "MapToNewUnspecifiedInterventionGuiCommand" }, Menu(host, editor, output));
+                // Read accesses are inputs: the read variants with the input types.
+                Assert.Equal(read, dropOnEmptySpace(new[] { "ReadRaw" }));
+                Assert.Equal("UseExternalSetter", mapToNew(read[0]).ServiceInputType);
+                Assert.Equal(read, dropOnEmptySpace(new[] { "UpdateFilteredR" }));
+                created = mapToNew(read[1]);
+                Assert.Equal("PassThrough", created.ServiceInputType);
+                Assert.Equal(new[] { "UpdateFilteredR" }, created.TestPointWrappers.Select(p => p.Name));
             }
         }
 
@@ -323,9 +338,6 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
             {
                 var editor = OpenWithPoints(host);
                 AddService(editor, "S1");
-                PointNamed(editor, "UpdateFilteredW").TestPointKind = "Output";
-                PointNamed(editor, "WriteRaw").TestPointKind = "Output";
-                PointNamed(editor, "ReadRaw").TestPointKind = "Input";
                 GridView all = View(editor, "gridViewAllTestPoints");
                 GridView services = View(editor, "gridViewTestServices");
 
@@ -348,14 +360,14 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
             using (var host = new EditorHost())
             {
                 var editor = OpenWithPoints(host);
-                AddService(editor, "S1", "WriteRaw", "ReadRaw", "OnChanged");
+                AddService(editor, "S1", "UpdateFilteredR", "ReadRaw", "OnChanged");
                 GridView all = View(editor, "gridViewAllTestPoints");
                 GridView services = View(editor, "gridViewTestServices");
 
-                Click(all, "WriteRaw", MouseButtons.Right);
+                Click(all, "UpdateFilteredR", MouseButtons.Right);
                 Assert.Contains("UnmapFromTestServiceMenuItem", Menu(host, editor, SelectedPoints(editor)));
                 host.Run("UnmapFromTestServiceGuiCommand");
-                Assert.False(PointNamed(editor, "WriteRaw").IsMapped);
+                Assert.False(PointNamed(editor, "UpdateFilteredR").IsMapped);
 
                 // The Delete key on the "All" grid; then a drag from the service's detail rows to the "Unmapped" grid.
                 Click(all, "ReadRaw");

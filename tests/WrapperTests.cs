@@ -205,7 +205,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
                 ITestServiceWrapper service = wrapper.AddTestService();
                 Assert.Equal(Resources.TestServiceDefaultName, service.Name);
                 Assert.StartsWith("GenerateRteComponent:", controller.Calls.Last());
-                List<ITestPointWrapper> points = AddPoints(wrapper, Variable(wrapper, "Raw"));
+                List<ITestPointWrapper> points = AddPoints(wrapper, PortElement(wrapper, "Display", "In", "Changed"));
                 List<ITestPointWrapper> incompatible;
                 Assert.True(wrapper.MapTestPointsToTestService(points, service, out incompatible));
 
@@ -233,33 +233,34 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
                 var wrapper = host.Open().EntitiesWrapper;
                 AddPoints(wrapper, Variable(wrapper, "Raw"));
                 AddPoints(wrapper, Variable(wrapper, "Filtered"));
+                AddPoints(wrapper, PortElement(wrapper, "Display", "In", "Changed"));
                 ITestServiceWrapper first = wrapper.AddTestService();
                 ITestServiceWrapper second = wrapper.AddTestService();
                 List<ITestPointWrapper> incompatible;
 
-                Assert.True(wrapper.MapTestPointsToTestService(new[] { Point(wrapper, "WriteRaw"), Point(wrapper, "ReadRaw") }, first, out incompatible));
-                Assert.True(wrapper.MapTestPointsToTestService(new[] { Point(wrapper, "UpdateFilteredR"), Point(wrapper, "UpdateFilteredW") }, first, out incompatible, 1));
-                Assert.Equal(new[] { "WriteRaw", "UpdateFilteredR", "UpdateFilteredW", "ReadRaw" }, Names(first.TestPointWrappers));
-                Assert.Equal(first.Name, Point(wrapper, "ReadRaw").TestServiceName);
-                Assert.Equal(new[] { "WriteRaw", "UpdateFilteredR", "UpdateFilteredW", "ReadRaw" }, Names(Reopen(host).TestServiceWrappers[0].TestPointWrappers));
+                Assert.True(wrapper.MapTestPointsToTestService(new[] { Point(wrapper, "ReadRaw"), Point(wrapper, "OnChanged") }, first, out incompatible));
+                Assert.True(wrapper.MapTestPointsToTestService(new[] { Point(wrapper, "UpdateFilteredR"), Point(wrapper, "OnChanged_Status") }, first, out incompatible, 1));
+                Assert.Equal(new[] { "ReadRaw", "UpdateFilteredR", "OnChanged_Status", "OnChanged" }, Names(first.TestPointWrappers));
+                Assert.Equal(first.Name, Point(wrapper, "OnChanged").TestServiceName);
+                Assert.Equal(new[] { "ReadRaw", "UpdateFilteredR", "OnChanged_Status", "OnChanged" }, Names(Reopen(host).TestServiceWrappers[0].TestPointWrappers));
 
-                Assert.True(first.UnmapTestPoint(Point(wrapper, "ReadRaw")));
-                Assert.False(Point(wrapper, "ReadRaw").IsMapped);
-                Assert.Equal(string.Empty, Point(wrapper, "ReadRaw").TestServiceName);
-                Assert.True(wrapper.MapTestPointsToTestService(new[] { Point(wrapper, "WriteRaw") }, second, out incompatible));
-                Assert.Equal(new[] { "UpdateFilteredR", "UpdateFilteredW" }, Names(first.TestPointWrappers));
+                Assert.True(first.UnmapTestPoint(Point(wrapper, "OnChanged")));
+                Assert.False(Point(wrapper, "OnChanged").IsMapped);
+                Assert.Equal(string.Empty, Point(wrapper, "OnChanged").TestServiceName);
+                Assert.True(wrapper.MapTestPointsToTestService(new[] { Point(wrapper, "ReadRaw") }, second, out incompatible));
+                Assert.Equal(new[] { "UpdateFilteredR", "OnChanged_Status" }, Names(first.TestPointWrappers));
 
                 var reopened = Reopen(host);
-                Assert.Equal(new[] { "UpdateFilteredR", "UpdateFilteredW" }, Names(reopened.TestServiceWrappers[0].TestPointWrappers));
-                Assert.Equal(new[] { "WriteRaw" }, Names(reopened.TestServiceWrappers[1].TestPointWrappers));
-                Assert.Same(reopened.TestServiceWrappers[1], Point(reopened, "WriteRaw").TestServiceWrapper);
-                Assert.False(Point(reopened, "ReadRaw").IsMapped);
+                Assert.Equal(new[] { "UpdateFilteredR", "OnChanged_Status" }, Names(reopened.TestServiceWrappers[0].TestPointWrappers));
+                Assert.Equal(new[] { "ReadRaw" }, Names(reopened.TestServiceWrappers[1].TestPointWrappers));
+                Assert.Same(reopened.TestServiceWrappers[1], Point(reopened, "ReadRaw").TestServiceWrapper);
+                Assert.False(Point(reopened, "OnChanged").IsMapped);
 
                 Assert.True(wrapper.DeleteTestPoint(Point(wrapper, "UpdateFilteredR")));
-                Assert.Equal(new[] { "UpdateFilteredW" }, Names(first.TestPointWrappers));
+                Assert.Equal(new[] { "OnChanged_Status" }, Names(first.TestPointWrappers));
                 reopened = Reopen(host);
-                Assert.Equal(new[] { "UpdateFilteredW" }, Names(reopened.TestServiceWrappers[0].TestPointWrappers));
-                Assert.Equal(new[] { "ReadRaw", "UpdateFilteredW", "WriteRaw" }, Names(reopened.TestPointWrappers).OrderBy(n => n));
+                Assert.Equal(new[] { "OnChanged_Status" }, Names(reopened.TestServiceWrappers[0].TestPointWrappers));
+                Assert.Equal(new[] { "OnChanged", "OnChanged_Status", "ReadRaw", "UpdateFilteredW", "WriteRaw" }, Names(reopened.TestPointWrappers).OrderBy(n => n));
             }
         }
 
@@ -271,25 +272,23 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
                 var wrapper = host.Open().EntitiesWrapper;
                 AddPoints(wrapper, Variable(wrapper, "Raw"));
                 AddPoints(wrapper, Variable(wrapper, "Filtered"));
-                Point(wrapper, "WriteRaw").TestPointKind = "Input";
-                Point(wrapper, "ReadRaw").TestPointKind = "Output";
                 ITestServiceWrapper service = wrapper.AddTestService();
                 List<ITestPointWrapper> incompatible;
 
+                // Read accesses are inputs, write accesses outputs; the first of them sets the direction.
                 Assert.False(wrapper.MapTestPointsToTestService(
-                    new[] { Point(wrapper, "WriteRaw"), Point(wrapper, "ReadRaw"), Point(wrapper, "UpdateFilteredR") }, service, out incompatible));
-                Assert.Equal(new[] { "ReadRaw" }, Names(incompatible));
-                Assert.Equal(new[] { "WriteRaw", "UpdateFilteredR" }, Names(service.TestPointWrappers));
-                Assert.False(Point(wrapper, "ReadRaw").IsMapped);
+                    new[] { Point(wrapper, "ReadRaw"), Point(wrapper, "WriteRaw"), Point(wrapper, "UpdateFilteredR") }, service, out incompatible));
+                Assert.Equal(new[] { "WriteRaw" }, Names(incompatible));
+                Assert.Equal(new[] { "ReadRaw", "UpdateFilteredR" }, Names(service.TestPointWrappers));
+                Assert.False(Point(wrapper, "WriteRaw").IsMapped);
 
                 // Against the points the service already has.
-                Assert.False(wrapper.MapTestPointsToTestService(new[] { Point(wrapper, "ReadRaw") }, service, out incompatible));
-                Assert.Equal(new[] { "ReadRaw" }, Names(incompatible));
-                Assert.True(wrapper.MapTestPointsToTestService(new[] { Point(wrapper, "ReadRaw") }, wrapper.AddTestService(), out incompatible));
+                Assert.False(wrapper.MapTestPointsToTestService(new[] { Point(wrapper, "WriteRaw") }, service, out incompatible));
+                Assert.Equal(new[] { "WriteRaw" }, Names(incompatible));
+                Assert.True(wrapper.MapTestPointsToTestService(new[] { Point(wrapper, "WriteRaw") }, wrapper.AddTestService(), out incompatible));
 
                 Assert.False(wrapper.MapTestPointsToTestService(new ITestPointWrapper[0], service, out incompatible));
                 Assert.Null(incompatible);
-                Assert.Equal("Output", Point(Reopen(host), "ReadRaw").TestPointKind);
             }
         }
 

@@ -5,7 +5,8 @@ using torneTec.CmnEcuConfigBaseServices;
 
 namespace torneTec.SystemDesk.Components.RteGenerationController.ExportedTypes
 {
-    public enum EnumRteInterventionPointKind { VFB_READ, VFB_WRITE, ReadDataStatus, ReadArgument, WriteArgument, Input, Output }
+    /// <summary>VFB_READ is the Input and VFB_WRITE the Output kind, declared last so that Mono names the two by them.</summary>
+    public enum EnumRteInterventionPointKind { Input, Output, ReadDataStatus, ReadArgument, WriteArgument, VFB_READ = Input, VFB_WRITE = Output }
 
     public enum EnumRteInterventionServiceInput { CUSTOM_IN, PassThrough, UseExternalSetter }
 
