@@ -119,7 +119,7 @@ namespace DevExpress.Utils
             ActiveObjectInfo = info;
             if (toolTip == null)
             {
-                toolTip = new ToolTip();
+                toolTip = new ToolTip { ShowAlways = true };
             }
             toolTip.SetToolTip(control, info?.Text ?? string.Empty);
         }

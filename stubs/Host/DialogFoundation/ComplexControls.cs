@@ -39,7 +39,7 @@ namespace torneTec.SystemDesk.DialogFoundation.ComplexControls
     public class EditorStatusInfoControl : UserControl
     {
         private readonly Button buttonRefresh = new Button { Name = "buttonRefresh", Dock = DockStyle.Fill, Text = "\u21BB", Visible = false };
-        private readonly ToolTip toolTip = new ToolTip();
+        private readonly ToolTip toolTip = new ToolTip { ShowAlways = true };
         private string statusText = string.Empty;
 
         public event EventHandler RefreshClicked;
