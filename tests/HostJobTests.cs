@@ -42,6 +42,12 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
                 Assert.Equal("Sys : Ecu2 : Cfg", window.Caption);
                 host.Configuration("Cfg").Name = "Cfg2";
                 Assert.Equal("Sys : Ecu2 : Cfg2", window.Caption);
+
+                // Closed by the user, the window is opened anew.
+                window.Close();
+                Assert.Empty(host.Windows);
+                host.Open("Cfg2");
+                Assert.NotSame(window, host.Windows.Single());
             }
         }
 

@@ -55,13 +55,14 @@ namespace torneTec.SystemDesk.Host
             }
         }
 
-        protected override void OnFormClosed(FormClosedEventArgs e)
+        /// <summary>Raised before the base call: Mono disposes a closed MDI child there, content and all.</summary>
+        protected override void OnClosed(EventArgs e)
         {
-            base.OnFormClosed(e);
             if (MdiWindowClosed != null)
             {
                 MdiWindowClosed(this, e);
             }
+            base.OnClosed(e);
         }
     }
 }
