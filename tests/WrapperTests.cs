@@ -1,13 +1,17 @@
 using System.Collections.Generic;
 using System.Linq;
+using torneTec.CmnEcuConfigBaseServices;
 using torneTec.SystemDesk.Components.RteGenerationController.ExportedTypes;
 using torneTec.SystemDesk.Components.TestPointMappingEditor.Internal;
 using torneTec.SystemDesk.Components.TestPointMappingEditor.Messages;
 using torneTec.SystemDesk.Components.TestPointMappingEditor.Properties;
 using torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper;
+using torneTec.SystemDesk.DialogFoundation.DialogUtilities;
+using torneTec.SystemDesk.Entities.EcuConfigurations;
 using torneTec.SystemDesk.Entities.EntityFoundation.Core;
 using torneTec.SystemDesk.Entities.SoftwareSystems.Interface;
 using torneTec.SystemDesk.Entities.SoftwareSystems.SoftwareComponent;
+using torneTec.SystemDesk.Libraries.EcuConfigurationServices.WrapperEntityImportExport;
 using Xunit;
 
 namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
@@ -192,6 +196,17 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
                 ITestPointWrapper writeSpeed = Point(reopened, "WriteSpeed");
                 Assert.Same(Swc(wrapper, "Sensor").InternalBehaviours[0].Runnables[0].DataAccess[0], writeSpeed.Element);
                 Assert.Equal("DataAccessDetail: /Sys/Sensor/SensorIb/Sample/WriteSpeed", writeSpeed.Tooltip);
+
+                // Given another element, a point keeps no reference to the earlier one.
+                var sendChanged = Swc(wrapper, "Sensor").InternalBehaviours[0].Runnables[0].DataAccess[1];
+                writeSpeed.Element = sendChanged;
+                Assert.Same(sendChanged, Point(Reopen(host), "WriteSpeed").Element);
+
+                // The element searcher of the selection dialog lists what it found.
+                var searcher = new InterfaceElementSearcher(new XmlDocBuilder()) { GetTestPointInfo = wrapper.GetTestPointInfo };
+                searcher.AppendToList(string.Empty, Swc(wrapper, "Sensor"));
+                Assert.Contains(Swc(wrapper, "Sensor"), searcher.Entities);
+                Assert.Contains(Variable(wrapper, "Raw"), searcher.Entities);
             }
         }
 
@@ -286,6 +301,19 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
                 Assert.False(wrapper.MapTestPointsToTestService(new[] { Point(wrapper, "WriteRaw") }, service, out incompatible));
                 Assert.Equal(new[] { "WriteRaw" }, Names(incompatible));
                 Assert.True(wrapper.MapTestPointsToTestService(new[] { Point(wrapper, "WriteRaw") }, wrapper.AddTestService(), out incompatible));
+
+                // A service that another tool left mixed: its point of the other kind is listed, the new one is mapped.
+                AddPoints(wrapper, PortElement(wrapper, "Display", "In", "Changed"));
+                ModuleConfiguration module = wrapper.RteModuleConfiguration;
+                List<torneTec.CmnEcuConfigBaseServices.Messages.IMessage> messages;
+                var other = (IRte)WrapperGenerator.CreateNewModuleClass(module.DefinitionFilename, module.DefinitionReference, typeof(IRte), new ModuleManager(), out messages);
+                EntityImport.Import(module, other, true);
+                other.RteIntervention.RteInterventionPoint.Single(p => p.GetName() == "UpdateFilteredR").RteInterventionPointKind = EnumRteInterventionPointKind.VFB_WRITE;
+                EntityExport.Export(module, other);
+                var reopened = Reopen(host);
+                Assert.False(reopened.MapTestPointsToTestService(new[] { Point(reopened, "OnChanged") }, reopened.TestServiceWrappers[0], out incompatible));
+                Assert.Equal(new[] { "UpdateFilteredR" }, Names(incompatible));
+                Assert.Equal(new[] { "ReadRaw", "UpdateFilteredR", "OnChanged" }, Names(reopened.TestServiceWrappers[0].TestPointWrappers));
 
                 Assert.False(wrapper.MapTestPointsToTestService(new ITestPointWrapper[0], service, out incompatible));
                 Assert.Null(incompatible);

@@ -225,6 +225,8 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Internal
             {
                 DataAccessDetailValue v = value as DataAccessDetailValue;
                 string qName = v.QualifiedName;
+                // A re-assigned testpoint drops its earlier references, so the lookup finds the new element.
+                testPoint.DataReadAccessRef = testPoint.DataWriteAccessRef = testPoint.DataReceivePointRef = testPoint.DataSendPointRef = testPoint.ReadVariableRef = testPoint.WriteVariableRef = string.Empty;
                 
                 switch (v.AccessType)
                 {
@@ -271,6 +273,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Internal
             {
                 UsedInterRunnableVariableDetailValue v = value as UsedInterRunnableVariableDetailValue;
                 string qName = v.QualifiedName;
+                testPoint.DataReadAccessRef = testPoint.DataWriteAccessRef = testPoint.DataReceivePointRef = testPoint.DataSendPointRef = testPoint.ReadVariableRef = testPoint.WriteVariableRef = string.Empty;
 
                 switch (v.AccessType)
                 {
@@ -310,6 +313,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Internal
 
                 // For operation accesses and arguments, only the reference is set and the kind is
                 // left unchanged.
+                testPoint.DataReadAccessRef = testPoint.DataWriteAccessRef = testPoint.DataReceivePointRef = testPoint.DataSendPointRef = testPoint.ReadVariableRef = testPoint.WriteVariableRef = string.Empty;
                 testPoint.ServerCallPointRef = qName;
 
                 // This is needed because, after deleting a testpoint AddInstanceRefTargetObject will

@@ -25,8 +25,8 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Internal
         {
             get
             {
-                // A copy is returned so callers cannot change the internal list. The list is never
-                // filled by the shown code, so the result is always empty.
+                // A copy is returned so callers cannot change the internal list. Every element added
+                // to the XML document is listed.
                 return new List<IBaseElement>(entities);
             }
         }
@@ -401,7 +401,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Internal
         }
 
         /// <summary>
-        /// Adds an element to the private doc builder. Keeps the name and type attribute.
+        /// Adds an element to the private doc builder and to the found entities. Keeps the name and type attribute.
         /// </summary>
         /// <param name="entity">Interface element value</param>
         /// <param name="path">Div path</param>
@@ -416,6 +416,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Internal
             // Every added element gets Name and Type attributes, and Type comes from the entity's
             // ElementType.
             docBuilder.AddElement(treePath, entity, name, new Dictionary<string, string> { { "Name", name }, { "Type", entity.ElementType } });
+            entities.Add(entity);
         }
 
         /// <summary>

@@ -133,6 +133,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Internal
           // GetHicon creates a native icon handle, and Icon.FromHandle wraps it without taking
           // ownership of it.
           IntPtr imgHandle = b.GetHicon();
+          b.Dispose();
           Icon imgIcon = Icon.FromHandle(imgHandle);
           window.WindowIcon = imgIcon;
 

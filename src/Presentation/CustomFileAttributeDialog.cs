@@ -208,6 +208,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation
                 attribute.CustomFileAttributeValue = UriTools.GetFileUri(openFileDialog.FileName);
                 this.textButtonControlPath.Text = openFileDialog.FileName;
             }
+            openFileDialog.Dispose();
         }
 
         private static string GetFileNameFromFullFileName(string fullFileName)

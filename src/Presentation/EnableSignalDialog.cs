@@ -269,8 +269,8 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation
                 return;
             }
 
-            // apply the EnableSignalContainer 
-            this.enableSignalContainer.Apply();
+            // apply the EnableSignalContainer, if one was found
+            this.enableSignalContainer?.Apply();
 
             this.DialogResult = DialogResult.OK;
             Close();
@@ -282,7 +282,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation
             StopEditing();
 
             DialogResult = DialogResult.Cancel;
-            enableSignalContainer.Cancel();
+            enableSignalContainer?.Cancel();
 
             Close();
         }

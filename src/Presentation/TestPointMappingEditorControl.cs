@@ -846,6 +846,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation {
         RefreshDataSource(null);
         ExpandMasterDetailViews();
       }
+      selectionDialog.Dispose();
     }
 
     /// <summary>
@@ -1386,7 +1387,12 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation {
         AvoidRefresh = false;
       }
       catch {
-        // Bugfix 947380: just ignore, when user clicks a u too often in the the "Unmapped to" editor column
+        // Bugfix 947380: just ignore, when user clicks a u too often in the the "Unmapped to" editor column;
+        // list change events and refreshes are switched on again all the same
+        this.commonBindingSourceTestPoints.RaiseListChangedEvents = true;
+        this.commonBindingSourceMappedTestPoints.RaiseListChangedEvents = true;
+        RefreshViews();
+        AvoidRefresh = false;
       }
     }
 
@@ -1456,6 +1462,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation {
           EntitiesWrapper.AddTestPoints(selectionDialog.SelectedElements);
           RefreshDataSource(null);
         }
+        selectionDialog.Dispose();
       }
       catch {
       }
@@ -1568,8 +1575,15 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation {
         RefreshViews();
         AvoidRefresh = false;
       }
-      catch {
-        // eat because of write protected file
+      catch (Exception ex) {
+        // e.g. a write protected file: list change events and refreshes are switched on again and
+        // the error is shown
+        this.commonBindingSourceTestServices.RaiseListChangedEvents = true;
+        this.commonBindingSourceTestPoints.RaiseListChangedEvents = true;
+        this.commonBindingSourceMappedTestPoints.RaiseListChangedEvents = true;
+        RefreshViews();
+        AvoidRefresh = false;
+        new Messages.ErrUnhandledException(ex.Message + "\n" + ex.StackTrace).Submit().Display();
       }
     }
 
@@ -1639,8 +1653,15 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation {
         RefreshViews();
         AvoidRefresh = false;
       }
-      catch {
-        // eat because of write protected file
+      catch (Exception ex) {
+        // e.g. a write protected file: list change events and refreshes are switched on again and
+        // the error is shown
+        this.commonBindingSourceTestServices.RaiseListChangedEvents = true;
+        this.commonBindingSourceTestPoints.RaiseListChangedEvents = true;
+        this.commonBindingSourceMappedTestPoints.RaiseListChangedEvents = true;
+        RefreshViews();
+        AvoidRefresh = false;
+        new Messages.ErrUnhandledException(ex.Message + "\n" + ex.StackTrace).Submit().Display();
       }
     }
 
@@ -1695,8 +1716,15 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation {
         RefreshViews();
         AvoidRefresh = false;
       }
-      catch {
-        // eat because of write protected file
+      catch (Exception ex) {
+        // e.g. a write protected file: list change events and refreshes are switched on again and
+        // the error is shown
+        this.commonBindingSourceTestServices.RaiseListChangedEvents = true;
+        this.commonBindingSourceTestPoints.RaiseListChangedEvents = true;
+        this.commonBindingSourceMappedTestPoints.RaiseListChangedEvents = true;
+        RefreshViews();
+        AvoidRefresh = false;
+        new Messages.ErrUnhandledException(ex.Message + "\n" + ex.StackTrace).Submit().Display();
       }
     }
 
@@ -1743,8 +1771,11 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation {
         RefreshViews();
         AvoidRefresh = false;
       }
-      catch {
-        // eat
+      catch (Exception ex) {
+        // refreshes are switched on again and the error is shown
+        RefreshViews();
+        AvoidRefresh = false;
+        new Messages.ErrUnhandledException(ex.Message + "\n" + ex.StackTrace).Submit().Display();
       }
     }
 

@@ -96,11 +96,11 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation
         DialogResult dr = DialogResult.Cancel;
         if(entity is IStringAttributeData)
         {
-          dr = (new CustomStringAttributeDialog { DataObject = entity as IStringAttributeData }).ShowDialog();
+          using(var dialog = new CustomStringAttributeDialog { DataObject = entity as IStringAttributeData }) dr = dialog.ShowDialog();
         }
         else if(entity is IFileAttributeData)
         {
-          dr = (new CustomFileAttributeDialog { DataObject = entity as IFileAttributeData }).ShowDialog();
+          using(var dialog = new CustomFileAttributeDialog { DataObject = entity as IFileAttributeData }) dr = dialog.ShowDialog();
         }
 
         return dr;
@@ -212,6 +212,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation
           // Clearing the selection in the picker and pressing OK stores an empty reference, the
           // same as the delete button.
           string qualifiedName = string.Empty;
+          textButtonEnableSignal.Text = string.Empty;
           if(enableSignalDialog.Selected != null)
           {
             textButtonEnableSignal.Text = enableSignalDialog.Selected.GetName();
@@ -219,6 +220,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation
           }
           testService.RteInterventionServiceEnableRef = qualifiedName;
         }
+        enableSignalDialog.Dispose();
       }
 
       /// <summary>

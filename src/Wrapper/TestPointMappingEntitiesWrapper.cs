@@ -133,8 +133,9 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
                 AddUnmappedTestPoints();
                 AddUnlinkedEnableSignals();
             }
-            catch
+            catch (Exception e)
             {
+                new ErrUnhandledException(e.Message + "\n" + e.StackTrace).Submit().Display();
             }
         }
 
@@ -589,8 +590,9 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
             }
 
             // the TestPoints selected to be mapped must be checked if they are compatible if they can be mapped
-            // the underlying RteInterventionPoints of the wrappers for the algorithm
-            Dictionary<IRteInterventionPoint, ITestPointWrapper> reverseDict = testPointWrappers.Distinct().ToDictionary(wrappper => wrappper.TestPoint);
+            // the underlying RteInterventionPoints of the wrappers for the algorithm, those being mapped and
+            // those the TestService already has
+            Dictionary<IRteInterventionPoint, ITestPointWrapper> reverseDict = testPointWrappers.Concat(testServiceWrapper.TestPointWrappers).Distinct().ToDictionary(wrappper => wrappper.TestPoint);
 
             // all the underlying RteInterventionPoints of currently mapped TestPoints, if no mapping is existing
             // the list is empty
@@ -611,7 +613,8 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
             {
                 // When the check fails it shrinks checkList to the points it accepts, so every
                 // pre-mapped point missing from checkList is reported as incompatible. The lookup
-                // goes through reverseDict, which holds only the wrappers being mapped now.
+                // goes through reverseDict, which holds the wrappers being mapped now and those
+                // the service already has.
                 incompatible.AddRange(preMappedTestPoints.Where(tp => !checkList.Contains(tp)).Select(tp => reverseDict[tp]));
             }
 
@@ -703,10 +706,16 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
         public void ExportModule()
         {
             // The flag stops the editor control from refreshing while the export changes the
-            // configuration. It is reset afterwards, but not if the export throws.
+            // configuration. It is reset afterwards, also when the export throws.
             TestPointMappingEditorControl.AvoidRefresh = true;
-            EntityExport.Export(RteModuleConfiguration, RteConfiguration);
-            TestPointMappingEditorControl.AvoidRefresh = false;
+            try
+            {
+                EntityExport.Export(RteModuleConfiguration, RteConfiguration);
+            }
+            finally
+            {
+                TestPointMappingEditorControl.AvoidRefresh = false;
+            }
         }
 
         public void CheckDapModuleConfiguration()

@@ -43,7 +43,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
     /// </summary>
     private bool CheckTestPointName(string newName)
     {
-      if ( entitiesWrapper != null && entitiesWrapper.TestServiceWrappers != null )
+      if ( entitiesWrapper != null && entitiesWrapper.TestPointWrappers != null )
       {
         foreach ( ITestPointWrapper testPoint in entitiesWrapper.TestPointWrappers )
         {

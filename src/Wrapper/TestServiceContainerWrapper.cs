@@ -306,12 +306,12 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
                     fileTobeOpen = Path.Combine(cd, fileTobeOpen);
                 }
 
-                Process.Start(fileTobeOpen);
+                Process.Start(fileTobeOpen)?.Dispose();
             }
             catch (Win32Exception exception)
             {
                 // Win32 codes 2 and 3 are file-not-found and path-not-found, and 5 is
-                // access-denied. Any other Win32 error is swallowed without a message, and
+                // access-denied. Any other Win32 error is shown with its own message, and
                 // exceptions of other types are not caught here.
                 if (exception.NativeErrorCode == 2 || exception.NativeErrorCode == 3)
                 {
@@ -320,6 +320,10 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
                 else if (exception.NativeErrorCode == 5)
                 {
                     MessageBox.Show(exception.Message + ": \n" + fileTobeOpen, "Access denied error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                }
+                else
+                {
+                    MessageBox.Show(exception.Message + ": \n" + fileTobeOpen, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
             }
         }
