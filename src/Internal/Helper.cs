@@ -211,6 +211,12 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Internal
             return null;
         }
 
+        // A re-assigned testpoint drops its earlier references, so the lookup finds the new element.
+        private static void ClearElementReferences(IRteInterventionPoint testPoint)
+        {
+            testPoint.DataReadAccessRef = testPoint.DataWriteAccessRef = testPoint.DataReceivePointRef = testPoint.DataSendPointRef = testPoint.ReadVariableRef = testPoint.WriteVariableRef = string.Empty;
+        }
+
         // Set selected reference.
         public static bool SetElementReference(IBaseElement value, IRteInterventionPoint testPoint, IRteInterventionPoint testPoint2 = null)
         {
@@ -225,8 +231,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Internal
             {
                 DataAccessDetailValue v = value as DataAccessDetailValue;
                 string qName = v.QualifiedName;
-                // A re-assigned testpoint drops its earlier references, so the lookup finds the new element.
-                testPoint.DataReadAccessRef = testPoint.DataWriteAccessRef = testPoint.DataReceivePointRef = testPoint.DataSendPointRef = testPoint.ReadVariableRef = testPoint.WriteVariableRef = string.Empty;
+                ClearElementReferences(testPoint);
                 
                 switch (v.AccessType)
                 {
@@ -273,7 +278,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Internal
             {
                 UsedInterRunnableVariableDetailValue v = value as UsedInterRunnableVariableDetailValue;
                 string qName = v.QualifiedName;
-                testPoint.DataReadAccessRef = testPoint.DataWriteAccessRef = testPoint.DataReceivePointRef = testPoint.DataSendPointRef = testPoint.ReadVariableRef = testPoint.WriteVariableRef = string.Empty;
+                ClearElementReferences(testPoint);
 
                 switch (v.AccessType)
                 {
@@ -313,7 +318,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Internal
 
                 // For operation accesses and arguments, only the reference is set and the kind is
                 // left unchanged.
-                testPoint.DataReadAccessRef = testPoint.DataWriteAccessRef = testPoint.DataReceivePointRef = testPoint.DataSendPointRef = testPoint.ReadVariableRef = testPoint.WriteVariableRef = string.Empty;
+                ClearElementReferences(testPoint);
                 testPoint.ServerCallPointRef = qName;
 
                 // This is needed because, after deleting a testpoint AddInstanceRefTargetObject will
