@@ -5,10 +5,13 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using torneTec.CmnEcuConfigBaseServices;
+using torneTec.SystemDesk.Components.RteGenerationController.ExportedTypes;
 using torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Entities.EcuConfigurations;
 using torneTec.SystemDesk.Host;
+using torneTec.SystemDesk.Libraries.EcuConfigurationServices.WrapperEntityImportExport;
 
 namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
 {
@@ -101,6 +104,17 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
         public static object Call(object owner, string name, params object[] arguments)
         {
             return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, arguments);
+        }
+
+        /// <summary>Another tool's edit: its own module object of the RTE module configuration, exported.</summary>
+        public static void ExportFromOutside(ModuleConfiguration module, Action<IRte> edit)
+        {
+            List<torneTec.CmnEcuConfigBaseServices.Messages.IMessage> messages;
+            var rte = (IRte)WrapperGenerator.CreateNewModuleClass(module.DefinitionFilename, module.DefinitionReference, typeof(IRte), new ModuleManager(), out messages);
+            EntityImport.Import(module, rte, true);
+            edit(rte);
+            EntityExport.Export(module, rte);
+            Application.DoEvents();
         }
 
         public void Dispose()

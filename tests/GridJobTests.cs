@@ -456,7 +456,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
                 GridView services = View(editor, "gridViewTestServices");
                 ModuleConfiguration module = editor.EntitiesWrapper.RteModuleConfiguration;
 
-                ExportFromOutside(module, "Outside");
+                EditorHost.ExportFromOutside(module, rte => rte.RteIntervention.RteInterventionService.AddNew("Outside"));
                 Assert.Equal("Refresh", status.StatusText);
                 Assert.False(services.GridControl.Enabled);
                 Assert.False(View(editor, "gridViewAllTestPoints").GridControl.Enabled);
@@ -471,21 +471,10 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
 
                 // Right after a context menu was built, the change is a command's own: reloaded at once.
                 Click(services, "Outside", MouseButtons.Right);
-                ExportFromOutside(module, "Second");
+                EditorHost.ExportFromOutside(module, rte => rte.RteIntervention.RteInterventionService.AddNew("Second"));
                 Assert.Equal("", status.StatusText);
                 Assert.Equal(new[] { "Outside", "Second" }, Rows(services));
             }
-        }
-
-        /// <summary>Another tool's edit: its own module object of the RTE module configuration, exported.</summary>
-        private static void ExportFromOutside(ModuleConfiguration module, string serviceName)
-        {
-            List<torneTec.CmnEcuConfigBaseServices.Messages.IMessage> messages;
-            var rte = (IRte)WrapperGenerator.CreateNewModuleClass(module.DefinitionFilename, module.DefinitionReference, typeof(IRte), new ModuleManager(), out messages);
-            EntityImport.Import(module, rte, true);
-            rte.RteIntervention.RteInterventionService.AddNew(serviceName);
-            EntityExport.Export(module, rte);
-            Application.DoEvents();
         }
     }
 }

@@ -1,17 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
-using torneTec.CmnEcuConfigBaseServices;
 using torneTec.SystemDesk.Components.RteGenerationController.ExportedTypes;
 using torneTec.SystemDesk.Components.TestPointMappingEditor.Internal;
 using torneTec.SystemDesk.Components.TestPointMappingEditor.Messages;
 using torneTec.SystemDesk.Components.TestPointMappingEditor.Properties;
 using torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper;
 using torneTec.SystemDesk.DialogFoundation.DialogUtilities;
-using torneTec.SystemDesk.Entities.EcuConfigurations;
 using torneTec.SystemDesk.Entities.EntityFoundation.Core;
 using torneTec.SystemDesk.Entities.SoftwareSystems.Interface;
 using torneTec.SystemDesk.Entities.SoftwareSystems.SoftwareComponent;
-using torneTec.SystemDesk.Libraries.EcuConfigurationServices.WrapperEntityImportExport;
 using Xunit;
 
 namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
@@ -304,12 +301,8 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
 
                 // A service that another tool left mixed: its point of the other kind is listed, the new one is mapped.
                 AddPoints(wrapper, PortElement(wrapper, "Display", "In", "Changed"));
-                ModuleConfiguration module = wrapper.RteModuleConfiguration;
-                List<torneTec.CmnEcuConfigBaseServices.Messages.IMessage> messages;
-                var other = (IRte)WrapperGenerator.CreateNewModuleClass(module.DefinitionFilename, module.DefinitionReference, typeof(IRte), new ModuleManager(), out messages);
-                EntityImport.Import(module, other, true);
-                other.RteIntervention.RteInterventionPoint.Single(p => p.GetName() == "UpdateFilteredR").RteInterventionPointKind = EnumRteInterventionPointKind.VFB_WRITE;
-                EntityExport.Export(module, other);
+                EditorHost.ExportFromOutside(wrapper.RteModuleConfiguration, rte =>
+                    rte.RteIntervention.RteInterventionPoint.Single(p => p.GetName() == "UpdateFilteredR").RteInterventionPointKind = EnumRteInterventionPointKind.VFB_WRITE);
                 var reopened = Reopen(host);
                 Assert.False(reopened.MapTestPointsToTestService(new[] { Point(reopened, "OnChanged") }, reopened.TestServiceWrappers[0], out incompatible));
                 Assert.Equal(new[] { "UpdateFilteredR" }, Names(incompatible));
