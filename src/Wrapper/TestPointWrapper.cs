@@ -236,7 +236,8 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
             return;
 
           // The cached kind changes even when the string does not parse to a kind. In that case
-          // the test point keeps its old kind, and any exception is swallowed.
+          // the test point keeps its old kind. After an exception the cache is read back from the
+          // test point and the error is shown.
           testPointKind = value;
 
           EnumRteInterventionPointKind enumKind;
@@ -249,8 +250,10 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
             }
           }
         }
-        catch ( Exception )
+        catch ( Exception ex )
         {
+          testPointKind = TestPoint.RteInterventionPointKind.ToString();
+          new Messages.ErrUnhandledException(ex.Message + "\n" + ex.StackTrace).Submit().Display();
         }
       }
     }

@@ -177,8 +177,8 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
             }
             set
             {
-                // Any exception from parsing, saving or generating is swallowed, so the cached
-                // inputType may already hold the new value while the module still has the old one.
+                // After an exception from parsing, saving or generating, the cached inputType is
+                // read back from the module and the error is shown.
                 try
                 {
                     if (inputType == value)
@@ -224,10 +224,12 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
                         }
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    // Errors are deliberately ignored so a failed save does not break the editor
+                    // The error is shown, not rethrown, so a failed save does not break the editor
                     // binding.
+                    inputType = RteTestService.RteInterventionServiceInput.NullableChoiceRteInterventionServiceInput?.ToString() ?? Resources.ComboBoxNoneType;
+                    new ErrUnhandledException(ex.Message + "\n" + ex.StackTrace).Submit().Display();
                     return;
                 }
             }
@@ -282,8 +284,10 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
                         }
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    outputType = RteTestService.RteInterventionServiceOutput.NullableChoiceRteInterventionServiceOutput?.ToString() ?? Resources.ComboBoxNoneType;
+                    new ErrUnhandledException(ex.Message + "\n" + ex.StackTrace).Submit().Display();
                     return;
                 }
             }
