@@ -15,8 +15,8 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Messages
     protected void Initialize()
     {
       ModuleName = "TestPointMappingEditor";
-      MainModuleNumber = 97;
-      SubModuleNumber = 600;
+      MainModuleNumber = TestPointMappingEditorComponent.MainModuleNumber;
+      SubModuleNumber = TestPointMappingEditorComponent.SubModuleNumber;
       MessageCode = 1001;
       DialogFormat = DialogFormat.OkCancel;
     }

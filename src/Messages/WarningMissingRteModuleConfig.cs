@@ -17,8 +17,8 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Messages
     protected void Initialize()
     {
       ModuleName = "TestPointMappingEditor";
-      MainModuleNumber = 97;
-      SubModuleNumber = 600;
+      MainModuleNumber = TestPointMappingEditorComponent.MainModuleNumber;
+      SubModuleNumber = TestPointMappingEditorComponent.SubModuleNumber;
       MessageCode = 1002;
       DialogFormat = DialogFormat.None;
     }
