@@ -199,9 +199,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Internal
             {
                 if (!string.IsNullOrEmpty(qName))
                 {
-                    // This cast assumes rte is also an IModule. Any other IRte throws
-                    // InvalidCastException here.
-                    IBaseElement baseElement = (((IModule)rte).GetReferenceTarget(qName) as IBaseElement);
+                    IBaseElement baseElement = rte.GetReferenceTarget(qName) as IBaseElement;
                     if (baseElement != null)
                     {
                         return baseElement;

@@ -125,7 +125,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation
                 }
                 else
                 {
-                    ((RawMessage)new InvalidDataWarningMessage(string.Empty)).Submit().Display();
+                    new InvalidDataWarningMessage(string.Empty).Submit().Display();
                 }
             }
             finally

@@ -46,13 +46,13 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation
             // The container is looked up by the interface name without its leading "I", so
             // "IRteInterventionServiceEnable" matches a container named
             // "RteInterventionServiceEnable".
-            var c = ((ContainerBase)rteConfiguration.RteIntervention).Containers.Where(item => ((ContainerBase)item).GetName() == typeof(IRteInterventionServiceEnable).Name.Substring(1));
+            var c = ((ContainerBase)rteConfiguration.RteIntervention).Containers.Where(item => item.GetName() == typeof(IRteInterventionServiceEnable).Name.Substring(1));
             // The container is kept only when the first match is multi-valued; otherwise
             // enableSignalContainer stays null.
             if (c.Any() 
                 && c.First() is IMultiValueContainer)
             {                
-                enableSignalContainer = c.First() as ContainerBase;
+                enableSignalContainer = c.First();
             }
 
             filteredTreeEnableSignals.DefaultImageDelegate = ModulConfigImageDelegate;
@@ -437,11 +437,11 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation
                 // With no signal selected the name is not validated, and the method returns false.
                 if (this.selected != null)
                 {
-                    ((IModuleContainer)this.selected).SetName(this.textBoxEnableSignalName.Text);
+                    this.selected.SetName(this.textBoxEnableSignalName.Text);
 
                     // The node text is read back from the signal after SetName, so the tree shows
                     // the name as it was actually stored.
-                    this.selectedNode.Text = ((IModuleContainer)this.selected).GetName();
+                    this.selectedNode.Text = this.selected.GetName();
 
                     return true;
                 }

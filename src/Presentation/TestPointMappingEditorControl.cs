@@ -2100,7 +2100,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation {
     }
 
     public ToolTipControlInfo GetObjectInfo(Point p) {
-      GridView view = (GridView)gridViewAllTestPoints;
+      GridView view = gridViewAllTestPoints;
       GridHitInfo hitInfo = view.CalcHitInfo(p);
       if (hitInfo.Column != null && hitInfo.IsValid && hitInfo.InRow) {
         object row = view.GetRow(hitInfo.RowHandle);
@@ -2157,7 +2157,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation {
     }
 
     public ToolTipControlInfo GetObjectInfoMappedTestPoints(Point p) {
-      GridView view = (GridView)gridViewMappedTestPoints;
+      GridView view = gridViewMappedTestPoints;
       GridHitInfo hitInfo = view.CalcHitInfo(p);
       if (hitInfo.Column != null && hitInfo.IsValid && hitInfo.InRow) {
         object row = view.GetRow(hitInfo.RowHandle);
@@ -2186,7 +2186,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation {
 
     public ToolTipControlInfo GetObjectInfoUnmappedTestPoints(Point p)
     {
-      GridView view = (GridView)gridViewUnmappedTestPoints;
+      GridView view = gridViewUnmappedTestPoints;
       GridHitInfo hitInfo = view.CalcHitInfo(p);
       if (hitInfo.Column != null && hitInfo.IsValid && hitInfo.InRow)
       {

@@ -216,7 +216,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation
           if(enableSignalDialog.Selected != null)
           {
             textButtonEnableSignal.Text = enableSignalDialog.Selected.GetName();
-            qualifiedName = ((CmnEcuConfigBaseServices.ContainerBase)(object)enableSignalDialog.Selected).GetQualifiedName(false);
+            qualifiedName = ((CmnEcuConfigBaseServices.ContainerBase)enableSignalDialog.Selected).GetQualifiedName(false);
           }
           testService.RteInterventionServiceEnableRef = qualifiedName;
         }

@@ -1,4 +1,3 @@
-using torneTec.CmnEcuConfigBaseServices;
 using torneTec.SystemDesk.Components.RteGenerationController.ExportedTypes;
 using torneTec.SystemDesk.Components.TestPointMappingEditor.Properties;
 using System;
@@ -59,9 +58,9 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
                     // The name is written and the module exported only when the value differs from
                     // both the cached name and the signal's own name. With a null signal the call
                     // does nothing, and the cache is updated only after SetName succeeds.
-                    if (this.name != value && this.EnableSignal != null && !((IModuleContainer)this.EnableSignal).GetName().Equals(value))
+                    if (this.name != value && this.EnableSignal != null && !this.EnableSignal.GetName().Equals(value))
                     {                        
-                        ((IModuleContainer)this.EnableSignal).SetName(value);
+                        this.EnableSignal.SetName(value);
                         this.name = value;
                         // Every accepted change exports the module right away, so a rename costs
                         // one export.
@@ -136,7 +135,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
                 return;
             }
 
-            this.name = ((IModuleContainer)this.EnableSignal).GetName();
+            this.name = this.EnableSignal.GetName();
             this.enableAccess = this.EnableSignal.RteInterventionServiceEnableInput.ToString();
         }
 

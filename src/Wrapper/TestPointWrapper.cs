@@ -140,7 +140,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
         {
           string details = string.Empty;
           if ( Element is NamedEntity )
-            details = (string)(Element as NamedEntity).QualifiedName;
+            details = (Element as NamedEntity).QualifiedName;
           return string.Format("{0}: {1}", Element.ElementType, details);
         }
       }

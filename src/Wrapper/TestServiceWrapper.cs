@@ -133,9 +133,9 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
 
                 // The module is only touched when its stored name differs, which avoids a save and
                 // regeneration when cache and module already agree.
-                if (RteTestService != null && !((IModuleContainer)RteTestService).GetName().Equals(name))
+                if (RteTestService != null && !RteTestService.GetName().Equals(name))
                 {
-                    ((IModuleContainer)RteTestService).SetName(name);
+                    RteTestService.SetName(name);
                     entitiesWrapper.ExportModule();
                     // A rename also changes generated runtime code, so the component is
                     // regenerated; a description change only saves.
@@ -161,9 +161,9 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
                 
                 // Throws if the module description is null; that exception is not caught here,
                 // unlike the type setters.
-                if (RteTestService != null && !((IModuleContainer)RteTestService).Description.Equals(description))
+                if (RteTestService != null && !RteTestService.Description.Equals(description))
                 {
-                    ((IModuleContainer)RteTestService).Description = description;
+                    RteTestService.Description = description;
                     entitiesWrapper.ExportModule();
                 }
             }
@@ -200,7 +200,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
                     // the matching enum member.
                     if (Enum.TryParse(value, out serviceInputType))
                     {
-                        RteTestService.RteInterventionServiceInput.NullableChoiceRteInterventionServiceInput = (Nullable<EnumRteInterventionServiceInput>)serviceInputType;
+                        RteTestService.RteInterventionServiceInput.NullableChoiceRteInterventionServiceInput = serviceInputType;
                         entitiesWrapper.ExportModule();
                         entitiesWrapper.GenerateRteComponent();
                         CheckIfDapModuleNeeded();
@@ -262,7 +262,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
                     // regenerate, or clear on the none entry.
                     if (Enum.TryParse(value, out serviceOutputType))
                     {
-                        RteTestService.RteInterventionServiceOutput.NullableChoiceRteInterventionServiceOutput = (Nullable<EnumRteInterventionServiceOutput>)serviceOutputType;
+                        RteTestService.RteInterventionServiceOutput.NullableChoiceRteInterventionServiceOutput = serviceOutputType;
                         entitiesWrapper.ExportModule();
                         entitiesWrapper.GenerateRteComponent();
                         CheckIfDapModuleNeeded();
@@ -351,8 +351,8 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
             this.RteTestService = testService;
             // Fills the backing fields directly to avoid the setters, which would save the module
             // and regenerate code during construction.
-            name = ((IModuleContainer)testService).GetName();
-            description = ((IModuleContainer)testService).Description;
+            name = testService.GetName();
+            description = testService.Description;
             // ChoiceRteInterventionServiceInput gives an enum text even when the nullable choice
             // is unset, so the none entry below overrides it in that case.
             inputType = testService.RteInterventionServiceInput.ChoiceRteInterventionServiceInput.ToString();

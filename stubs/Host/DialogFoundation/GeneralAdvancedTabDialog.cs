@@ -111,7 +111,7 @@ namespace torneTec.SystemDesk.DialogFoundation.DialogBase
         {
             if (!IsValid)
             {
-                ((RawMessage)new InvalidDataWarningMessage(Error)).Submit().Display();
+                new InvalidDataWarningMessage(Error).Submit().Display();
                 return false;
             }
             OnButtonApplyClicked(sender, e);
