@@ -466,13 +466,10 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Internal
             bool isValid = true;
             foreach (DataElement dataElement in intfType.DataElements)
             {
-                // The assignment relies on an implicit conversion to DataInterfaceElement to reach
-                // DataType.
-                DataInterfaceElement dataInterfaceElement = dataElement;
                 // The loop does not stop at the first element without a data type, but the result
                 // is false as soon as one element has none. An interface with no data elements is
                 // valid.
-                isValid &= (null != dataInterfaceElement.DataType);
+                isValid &= (null != dataElement.DataType);
             }
             return isValid;
         }
@@ -484,8 +481,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Internal
         private static bool IsValidInterface(ClientServerInterfaceType intfType)
         {
             // Client-server interfaces always pass.
-            bool isValid = true;
-            return isValid;
+            return true;
         }
 
         #endregion

@@ -109,8 +109,6 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Internal
         editorControl.AutoSize = true;
         editorControl.TabIndex = 0;
 
-        ValueElement topology = ecuConfig.OwnerSystemValue;
-        
         IWindow window = RpBarKeeper.Windows.Create(editorControl.Name, getEditorCaption(ecuConfig), DockingState.Mdi, false);
         
         // The editor is registered only after the window exists, so a failed create leaves both

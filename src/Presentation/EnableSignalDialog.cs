@@ -152,13 +152,11 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation
         private void SearchEnableSignals(XmlDocBuilder docBuilder)
         {
             // search for enable signals only within the RteIntervention container 
-            var rte = rteConfiguration;
-
             // The root is added with an empty path. Each later level extends the path with "/"
             // plus its parent's name, e.g. "/Rte/RteIntervention".
-            AddToDoc(docBuilder, rte, "", rte.GetName());
+            AddToDoc(docBuilder, rteConfiguration, "", rteConfiguration.GetName());
 
-            var path = "/" + rte.GetName();
+            var path = "/" + rteConfiguration.GetName();
 
             IRteIntervention rteInterventionConfiguration = rteConfiguration.RteIntervention;
 

@@ -229,9 +229,9 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation {
           // The menu keys and the order values (100000, 200000, ...) fix the position of each
           // entry. Reusing the same key, as the test point branches do, returns the existing item
           // instead of creating a second one.
-          var deleteGuiCommand = contextMenuItems.CreateOrGetStandardMenuItem(
+          contextMenuItems.CreateOrGetStandardMenuItem(
             "DeleteTestServiceMenuItem", 100000, deleteTestServiceGuiCommand);
-          var addNewGuiCommand = contextMenuItems.CreateOrGetStandardMenuItem(
+          contextMenuItems.CreateOrGetStandardMenuItem(
               "AddNewTestServiceMenuItem", 200000, addNewTestServiceGuiCommand);
           var serviceProps = contextMenuItems.CreateOrGetStandardMenuItem("TestServicePropsMenuItem", 300000, testServicePropsGuiCommand);
           // BeginGroup puts a separator above the properties entry, which sets it apart from add

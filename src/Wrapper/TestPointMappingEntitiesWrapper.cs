@@ -524,7 +524,6 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
                 // module.
                 IRteInterventionPoint testPoint = RteConfiguration.RteIntervention.RteInterventionPoint.AddNew(preTestPoint.GetName());
                 testPoint.RteInterventionPointKind = preTestPoint.RteInterventionPointKind;
-                testPoint.RteInterventionPointKind = preTestPoint.RteInterventionPointKind;
                 testPoint.DataReadAccessRef = preTestPoint.DataReadAccessRef;
                 testPoint.DataReceivePointRef = preTestPoint.DataReceivePointRef;
                 testPoint.DataSendPointRef = preTestPoint.DataSendPointRef;

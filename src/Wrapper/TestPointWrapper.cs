@@ -65,20 +65,17 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
         DataElementValue dataElement = (testElement as DataAccessDetailValue).AssociatedInterfaceElement as DataElementValue;
         if ( dataElement == null )
         {
-          EventMessageValue eventElement = (testElement as DataAccessDetailValue).AssociatedInterfaceElement as EventMessageValue;
-          return eventElement;
+          return (testElement as DataAccessDetailValue).AssociatedInterfaceElement as EventMessageValue;
         }
         return dataElement;
       }
       else if ( testElement is UsedInterRunnableVariableDetailValue )
       {
-        InterRunnableVariableValue detail = (testElement as UsedInterRunnableVariableDetailValue).AssociatedVariable;
-        return detail;
+        return (testElement as UsedInterRunnableVariableDetailValue).AssociatedVariable;
       }
       else if ( testElement is OperationAccessDetailValue )
       {
-        OperationValue detail = (testElement as OperationAccessDetailValue).AssociatedOperation;
-        return detail;
+        return (testElement as OperationAccessDetailValue).AssociatedOperation;
       }
       return null;
     }
