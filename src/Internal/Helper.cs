@@ -42,17 +42,17 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Internal
         {
             if (moduleConfiguration != null)
             {
-                T alias = CreateEmptyEcuConfigurationWrapper<T>(moduleConfiguration, moduleManager);
+                T wrapper = CreateEmptyEcuConfigurationWrapper<T>(moduleConfiguration, moduleManager);
 
-                if (alias != null)
+                if (wrapper != null)
                 {
-                    EnumImportExportResult result = EntityImport.Import(moduleConfiguration, alias, true);
+                    EnumImportExportResult result = EntityImport.Import(moduleConfiguration, wrapper, true);
 
                     if (result != EnumImportExportResult.Successful)
                     {
                         // Import messages can only be reached through the concrete Module type.
                         // Other IModule implementations fail silently here.
-                        Module module = alias as Module;
+                        Module module = wrapper as Module;
                         if (module != null)
                         {
                             foreach (IMessage msg in module.ImportExportResult.Messages)
@@ -62,7 +62,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Internal
                         }
                     }
                 }
-                return alias;
+                return wrapper;
             }
             return null;
         }
@@ -76,7 +76,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Internal
             if (moduleConfiguration != null)
             {
                 List<IMessage> msgs;
-                T alias = WrapperGenerator.CreateNewModuleClass(moduleConfiguration.DefinitionFilename, moduleConfiguration.DefinitionReference, typeof(T), moduleManager, out msgs) as T;
+                T wrapper = WrapperGenerator.CreateNewModuleClass(moduleConfiguration.DefinitionFilename, moduleConfiguration.DefinitionReference, typeof(T), moduleManager, out msgs) as T;
                 if (msgs.Count > 0)
                 {
                     foreach (IMessage msg in msgs)
@@ -84,7 +84,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Internal
                         msg.ToRawMessage().Submit();
                     }
                 }
-                return alias;
+                return wrapper;
             }
             return null;
         }

@@ -444,10 +444,10 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Internal
         {
             // Only sender-receiver and client-server interface types can be valid. Any other type,
             // or null, gives false.
-            SenderReceiverInterfaceType serviceInterfaceType = intLibElem as SenderReceiverInterfaceType;
-            if (null != serviceInterfaceType)
+            SenderReceiverInterfaceType senderReceiverInterfaceType = intLibElem as SenderReceiverInterfaceType;
+            if (null != senderReceiverInterfaceType)
             {
-                return IsValidInterface(serviceInterfaceType);
+                return IsValidInterface(senderReceiverInterfaceType);
             }
             ClientServerInterfaceType clientServerInterfaceType = intLibElem as ClientServerInterfaceType;
             if (null != clientServerInterfaceType)

@@ -126,12 +126,12 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Internal
           // and the system value. RemoveEditor must undo each of these through Disconnect.
           Connect(ecuConfig);
 
-          var b = new Bitmap(Resources._036015_16);
-          b.MakeTransparent(Color.Magenta);
+          var bitmap = new Bitmap(Resources._036015_16);
+          bitmap.MakeTransparent(Color.Magenta);
           // GetHicon creates a native icon handle, and Icon.FromHandle wraps it without taking
           // ownership of it.
-          IntPtr imgHandle = b.GetHicon();
-          b.Dispose();
+          IntPtr imgHandle = bitmap.GetHicon();
+          bitmap.Dispose();
           Icon imgIcon = Icon.FromHandle(imgHandle);
           window.WindowIcon = imgIcon;
 

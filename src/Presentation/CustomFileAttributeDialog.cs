@@ -218,8 +218,8 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation
             {
                 try
                 {
-                    FileInfo tempFileName = new FileInfo(fullFileName);
-                    fileName = tempFileName.Name;
+                    FileInfo fileInfo = new FileInfo(fullFileName);
+                    fileName = fileInfo.Name;
                 }
                 catch { }
             }

@@ -197,13 +197,13 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation
             // so that the final expression evaluates to false.
             bool hasNoChilds = node.Nodes.Count == 0;
             bool areAllChecked = !hasNoChilds;
-            bool areAllUnckecked = !hasNoChilds;
+            bool areAllUnchecked = !hasNoChilds;
 
             foreach (TreeNode childNode in node.Nodes)
             {
                 areAllChecked &= childNode.Checked;
-                areAllUnckecked &= !childNode.Checked;
-                if (!areAllChecked && !areAllUnckecked)
+                areAllUnchecked &= !childNode.Checked;
+                if (!areAllChecked && !areAllUnchecked)
                 {
                     break;
                 }
@@ -226,7 +226,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation
 
 
             return hasIndeterminateChildNode ||
-                (!hasNoChilds && !areAllChecked && !areAllUnckecked);
+                (!hasNoChilds && !areAllChecked && !areAllUnchecked);
         }
 
         /// <summary>
@@ -519,8 +519,8 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation
         private void ButtonHelpClick(object sender, EventArgs e)
         {
             IHelpContext helpContext;
-            var wizardPageId = 10;
-            helpContext = TestPointMappingEditorComponent.CreateHelpContext(wizardPageId);
+            var helpContextId = 10;
+            helpContext = TestPointMappingEditorComponent.CreateHelpContext(helpContextId);
 
             if (helpContext != null)
             {

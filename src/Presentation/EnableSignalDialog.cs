@@ -46,13 +46,13 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation
             // The container is looked up by the interface name without its leading "I", so
             // "IRteInterventionServiceEnable" matches a container named
             // "RteInterventionServiceEnable".
-            var c = ((ContainerBase)rteConfiguration.RteIntervention).Containers.Where(item => item.GetName() == typeof(IRteInterventionServiceEnable).Name.Substring(1));
+            var matchingContainers = ((ContainerBase)rteConfiguration.RteIntervention).Containers.Where(item => item.GetName() == typeof(IRteInterventionServiceEnable).Name.Substring(1));
             // The container is kept only when the first match is multi-valued; otherwise
             // enableSignalContainer stays null.
-            if (c.Any() 
-                && c.First() is IMultiValueContainer)
+            if (matchingContainers.Any() 
+                && matchingContainers.First() is IMultiValueContainer)
             {                
-                enableSignalContainer = c.First();
+                enableSignalContainer = matchingContainers.First();
             }
 
             filteredTreeEnableSignals.DefaultImageDelegate = ModulConfigImageDelegate;
@@ -179,9 +179,9 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation
                 path = path + "/" + containerDisplayName;
             }
 
-            foreach (var module in rteInterventionConfiguration.RteInterventionServiceEnable)
+            foreach (var enableSignal in rteInterventionConfiguration.RteInterventionServiceEnable)
             {
-                AddToDoc(docBuilder, module, path, module.GetName());
+                AddToDoc(docBuilder, enableSignal, path, enableSignal.GetName());
             }
         }
 

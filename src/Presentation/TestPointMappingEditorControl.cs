@@ -833,11 +833,11 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation {
     /// <param name="testServiceWrapper">test service to be edited</param>
     private void OpenPropertiesDialog(ITestServiceWrapper testServiceWrapper)
     {
-      var selectionDialog = new TestServicePropertyDialog(EntitiesWrapper, testServiceWrapper.RteTestService);
+      var propertyDialog = new TestServicePropertyDialog(EntitiesWrapper, testServiceWrapper.RteTestService);
 
       // Only OK triggers export, RTE regeneration and a full reload. Cancel leaves the model and
       // the views untouched.
-      if (selectionDialog.ShowDialog() == DialogResult.OK)
+      if (propertyDialog.ShowDialog() == DialogResult.OK)
       {
         EntitiesWrapper.ExportModule();
         EntitiesWrapper.GenerateRteComponent();
@@ -846,7 +846,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation {
         RefreshDataSource(null);
         ExpandMasterDetailViews();
       }
-      selectionDialog.Dispose();
+      propertyDialog.Dispose();
     }
 
     /// <summary>
@@ -872,12 +872,12 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation {
         commonBindingSourceMappedTestPoints.DataMember = @"TestPointWrappers";
       }
 
-      string noderName = string.Empty;
+      string serviceName = string.Empty;
       if (wrapper != null) {
-        noderName = wrapper.Name;
+        serviceName = wrapper.Name;
       }
       // An empty name is used when no service is focused, so the caption still formats.
-      tabPageMappedTo.Text = string.Format(Properties.Resources.MappedTestPointTabpageCaption, noderName);
+      tabPageMappedTo.Text = string.Format(Properties.Resources.MappedTestPointTabpageCaption, serviceName);
     }
 
     #region Event handler methods
@@ -1139,9 +1139,9 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation {
         // point. For example, DragSize 4x4 at (100,50) gives the rectangle (98,48)-(102,52). The
         // drag starts only once the pointer leaves it, so small jitters during a click do not
         // start a drag.
-        var alea = new Rectangle(new Point(mouseDownHitInfo.HitPoint.X - (size.Width >> 1), 
+        var dragArea = new Rectangle(new Point(mouseDownHitInfo.HitPoint.X - (size.Width >> 1), 
           mouseDownHitInfo.HitPoint.Y - (size.Height >> 1)), size);
-        if (!alea.Contains(e.Location)) {
+        if (!dragArea.Contains(e.Location)) {
           // The hit info is cleared before DoDragDrop, so mouse moves that arrive during or after
           // the drag cannot start a second drag.
           mouseDownHitInfo = null;           
@@ -1177,9 +1177,9 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation {
         var size = SystemInformation.DragSize;
         // This applies the same drag threshold as in the subview: a DragSize rectangle centred on
         // the mouse-down point.
-        var alea = new Rectangle(new Point(mouseDownHitInfo.HitPoint.X - (size.Width >> 1), 
+        var dragArea = new Rectangle(new Point(mouseDownHitInfo.HitPoint.X - (size.Width >> 1), 
           mouseDownHitInfo.HitPoint.Y - (size.Height >> 1)), size);
-        if (!alea.Contains(e.Location)) {
+        if (!dragArea.Contains(e.Location)) {
           // drag rows that belong to an expanded group without the group (keep selection state of group rows)
           if (mouseDownHitInfo.InRow && view.IsGroupRow(mouseDownHitInfo.RowHandle)) {
             // BeginSelection/EndSelection batch the selection changes, so SelectionChanged fires
@@ -1190,20 +1190,20 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation {
             for (int ind = 0; ind < view.RowCount; ind++) {
               selHandles.Clear();
               int currHandle = view.GetRowHandle(ind);
-              int crsHandle = currHandle;
-              int recHandle;
+              int rowHandle = currHandle;
+              int parentHandle;
               do {
-                recHandle = view.GetParentRowHandle(currHandle);
-                if (recHandle == mouseDownHitInfo.RowHandle) {
-                  selHandles.Add(crsHandle);
+                parentHandle = view.GetParentRowHandle(currHandle);
+                if (parentHandle == mouseDownHitInfo.RowHandle) {
+                  selHandles.Add(rowHandle);
                   selHandles.ForEach(view.SelectRow);
                   break;
                 }
                 // InvalidRowHandle ends the walk at the top level. It is not added, so only real
                 // group rows are selected.
-                if (recHandle != GridControl.InvalidRowHandle) selHandles.Add(recHandle);
-                currHandle = recHandle;
-              } while (recHandle != GridControl.InvalidRowHandle);
+                if (parentHandle != GridControl.InvalidRowHandle) selHandles.Add(parentHandle);
+                currHandle = parentHandle;
+              } while (parentHandle != GridControl.InvalidRowHandle);
             }
             view.EndSelection();
           }

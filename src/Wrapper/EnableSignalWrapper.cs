@@ -93,16 +93,16 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
                 {
                     if (this.enableAccess != value)
                     {
-                        EnumRteInterventionServiceEnableInput intStr;
+                        EnumRteInterventionServiceEnableInput enableInput;
                         // Enum.TryParse is case-sensitive here and also accepts numeric strings.
                         // Unparseable text, a null signal or an unchanged value leave everything
                         // as it is.
-                        if (Enum.TryParse(value, out intStr) && this.EnableSignal != null && !(this.EnableSignal.RteInterventionServiceEnableInput).Equals(intStr))
+                        if (Enum.TryParse(value, out enableInput) && this.EnableSignal != null && !(this.EnableSignal.RteInterventionServiceEnableInput).Equals(enableInput))
                         {
                             // The cached string keeps the text exactly as entered, such as a
                             // number, until UpdateFromContainer rewrites it as the enum name.
                             this.enableAccess = value;
-                            this.EnableSignal.RteInterventionServiceEnableInput = intStr;
+                            this.EnableSignal.RteInterventionServiceEnableInput = enableInput;
                             this.testPointMappingWrapper.ExportModule();
                         }
                     }

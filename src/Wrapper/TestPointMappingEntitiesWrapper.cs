@@ -369,10 +369,10 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
             else if (element is InterRunnableVariableValue)
             {
                 InterRunnableVariableValue interRunnableVariable = (InterRunnableVariableValue)element;
-                InternalBehaviourEntityValue interBehavior;
-                if ((interBehavior = interRunnableVariable.Owner as InternalBehaviourEntityValue) != null)
+                InternalBehaviourEntityValue internalBehaviour;
+                if ((internalBehaviour = interRunnableVariable.Owner as InternalBehaviourEntityValue) != null)
                 {
-                    foreach (RunnableValue runnable in interBehavior.Runnables)
+                    foreach (RunnableValue runnable in internalBehaviour.Runnables)
                     {
                         foreach (UsedInterRunnableVariableDetailValue access in runnable.UsedInterRunnableVariablesDetail)
                         {
@@ -591,7 +591,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
             // the TestPoints selected to be mapped must be checked if they are compatible if they can be mapped
             // the underlying RteInterventionPoints of the wrappers for the algorithm, those being mapped and
             // those the TestService already has
-            Dictionary<IRteInterventionPoint, ITestPointWrapper> reverseDict = testPointWrappers.Concat(testServiceWrapper.TestPointWrappers).Distinct().ToDictionary(wrappper => wrappper.TestPoint);
+            Dictionary<IRteInterventionPoint, ITestPointWrapper> reverseDict = testPointWrappers.Concat(testServiceWrapper.TestPointWrappers).Distinct().ToDictionary(wrapper => wrapper.TestPoint);
 
             // all the underlying RteInterventionPoints of currently mapped TestPoints, if no mapping is existing
             // the list is empty

@@ -179,8 +179,8 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
       {
         // A non-null result means the name is not a valid AUTOSAR identifier. The value is
         // rejected with a warning and the name stays unchanged.
-        var isNotValid = Internal.Helper.CheckForAutosarIdentifier(value);
-        if ( isNotValid != null )
+        var exception = Internal.Helper.CheckForAutosarIdentifier(value);
+        if ( exception != null )
         {
           new Messages.WarningNoValidIdentifier().Submit().Display();
           return;
