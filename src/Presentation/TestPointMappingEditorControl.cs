@@ -18,7 +18,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using BarApplication = System.Windows.Forms.Application;
 using Graphics = System.Drawing.Graphics;
 using Point = System.Drawing.Point;
 using Rectangle = System.Drawing.Rectangle;
@@ -172,7 +171,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation {
 
 
       // attatch idle handler to adjust the splitter position
-      BarApplication.Idle += AdjustSplitterPosition;
+      Application.Idle += AdjustSplitterPosition;
 
       InitializeComboBoxes();
     }
@@ -320,7 +319,7 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Presentation {
 
     internal void AdjustSplitterPosition(object sender, EventArgs e) {
       // remove idle handler
-      BarApplication.Idle -= AdjustSplitterPosition;
+      Application.Idle -= AdjustSplitterPosition;
       // This centres the splitter: it takes half of the client width that is left after the
       // splitter bar. For example, a width of 867 and a bar of 5 give (867 - 5) >> 1 = 431. The
       // handler removes itself first, so this runs only on the first idle after construction, once
