@@ -23,8 +23,8 @@ using Xunit;
 namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
 {
     /// <summary>
-    /// J5, J10, J11, J12 and the dialogs' help (J16): the editor's dialogs opened through its
-    /// commands, grid and buttons, and answered through their controls as a person answers them.
+    /// The editor's dialogs and their help opened through its commands, grid and buttons, and
+    /// answered through their controls as a person answers them.
     /// </summary>
     public class DialogJobTests
     {

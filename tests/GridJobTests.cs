@@ -26,8 +26,8 @@ using Xunit;
 namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
 {
     /// <summary>
-    /// J4, J6-J10, J13, J15: the editor's grids, driven as a user drives them (clicks, keys, drags,
-    /// in-place editors) and its commands run as their menu items run them.
+    /// The editor's grids, driven as a user drives them (clicks, keys, drags, in-place editors) and
+    /// its commands run as their menu items run them.
     /// </summary>
     public class GridJobTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
 {
-    /// <summary>J1, J2, J3, J16: the host loads the component, its command opens the editor window.</summary>
+    /// <summary>The host loads the component, its command opens the editor window.</summary>
     public class HostJobTests
     {
         [Fact]

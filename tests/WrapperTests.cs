@@ -14,9 +14,10 @@ using Xunit;
 namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Tests
 {
     /// <summary>
-    /// The editor's data on the host's model and the RTE module configuration (J5-J9, J13, J14 and the
-    /// name rules), through the entities wrapper of the opened editor; "reopened" is a new wrapper
-    /// built by the editor part as a refresh or reopen builds it.
+    /// The editor's data on the host's model and the RTE module configuration (points, services,
+    /// mapping, the Enabled switch, the Dap module and the name rules), through the entities
+    /// wrapper of the opened editor; "reopened" is a new wrapper built by the editor part as a
+    /// refresh or reopen builds it.
     /// </summary>
     public class WrapperTests
     {
