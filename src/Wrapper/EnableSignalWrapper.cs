@@ -47,10 +47,10 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
             {
                 // Validation runs on every assignment, even one that does not change the name, so
                 // an invalid value always throws.
-                Exception selectionException = Helper.CheckForAutosarIdentifier(value);
-                if (selectionException != null)
+                Exception exception = Helper.CheckForAutosarIdentifier(value);
+                if (exception != null)
                 {
-                    throw selectionException;
+                    throw exception;
                 }
 
                 try 

@@ -56,10 +56,10 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
                 {
                     // A failed check is thrown rather than returned, so the editor sees an
                     // exception and the container keeps its old description.
-                    Exception selectionException = Helper.CheckDescription(value);
-                    if (selectionException != null)
+                    Exception exception = Helper.CheckDescription(value);
+                    if (exception != null)
                     {
-                        throw selectionException;
+                        throw exception;
                     }
 
                     this.container.Description = value;
@@ -84,10 +84,10 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
                 {
                     // The name is validated before SetName, so an invalid identifier never reaches
                     // the container.
-                    Exception selectionException = Helper.CheckForAutosarIdentifier(value);
-                    if (selectionException != null)
+                    Exception exception = Helper.CheckForAutosarIdentifier(value);
+                    if (exception != null)
                     {
-                        throw selectionException;
+                        throw exception;
                     }
                     try
                     {
@@ -144,10 +144,10 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
                 {
                     // Same pattern as Description: validation runs only when the value changes,
                     // and a rejected author leaves the container unchanged.
-                    Exception selectionException = Helper.CheckAuthor(value);
-                    if (selectionException != null)
+                    Exception exception = Helper.CheckAuthor(value);
+                    if (exception != null)
                     {
-                        throw selectionException;
+                        throw exception;
                     }
 
                     this.container.Author = value;
@@ -296,14 +296,14 @@ namespace torneTec.SystemDesk.Components.TestPointMappingEditor.Wrapper
             string fileTobeOpen = string.Empty;
             try
             {
-                string cd = Directory.GetCurrentDirectory();
+                string currentDirectory = Directory.GetCurrentDirectory();
                 fileTobeOpen = file.ToString();
 
                 // A relative URI is resolved against the process's current directory, not against
                 // any project location.
                 if (!file.IsAbsoluteUri)
                 {
-                    fileTobeOpen = Path.Combine(cd, fileTobeOpen);
+                    fileTobeOpen = Path.Combine(currentDirectory, fileTobeOpen);
                 }
 
                 Process.Start(fileTobeOpen)?.Dispose();
